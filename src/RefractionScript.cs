@@ -407,9 +407,9 @@ public class RefractionScript : MonoBehaviour
         {
             Vector3 temp;
             temp.x = targets[i - 1].x + medium_width;
-            // Each next point is one medium width to the right, risen by tan(angle) times the
-            // width; at 30 degrees and width 5 that is about 2.89.
-            temp.y = targets[i - 1].y + (float)System.Math.Tan(medium_anglesOut[i]) * medium_width;
+            // Each next point is one medium width to the right, risen by tan of the ray's angle in
+            // medium i times the width; at 30 degrees and width 5 that is about 2.89.
+            temp.y = targets[i - 1].y + (float)System.Math.Tan(medium_anglesOut[i - 1]) * medium_width;
             temp.z = 0f;
             targets[i] = temp;
             this.reflectionPrefabs[i] = Instantiate(this.reflectedRayPrefab, targets[i], Quaternion.identity);
@@ -534,14 +534,15 @@ public class RefractionScript : MonoBehaviour
             {
                 targetIndex = 2;
                 reflectionPrefabs[1].transform.position = Vector3.MoveTowards(reflectionPrefabs[1].transform.position, targetsReflection[1], step);
-                transform.position = Vector3.MoveTowards(transform.position, targets[2], step);
+                // Min keeps the index inside targets, so with fewer media the ray rests at its last target
+                transform.position = Vector3.MoveTowards(transform.position, targets[System.Math.Min(2, mediumCount - 1)], step);
             }
             // if the the count medium not equal to 2 we will moving more the ray into the other medium
             else if (transform.position.x >= targets[2].x && transform.position.x < (targets[2].x + medium_width))
             {
                 targetIndex = 3;
                 reflectionPrefabs[2].transform.position = Vector3.MoveTowards(reflectionPrefabs[2].transform.position, targetsReflection[2], step);
-                transform.position = Vector3.MoveTowards(transform.position, targets[3], step);
+                transform.position = Vector3.MoveTowards(transform.position, targets[System.Math.Min(3, mediumCount - 1)], step);
             }
             else
             {

@@ -57,8 +57,18 @@ public class JobTests
         Assert.Contains("Label (175, 425, 20, 0) \" 17\"", Type("click 525 250", "show"));
         Assert.Equal("Exit Angle = 17", Angles("Air(Clone)"));
         Assert.Equal("Entry Angle = 17", Angles("Glass(Clone)"));
-        Type("frames 200");
+        Assert.DoesNotContain("Exception", Type("frames 200"));
         AssertAt(17.5f, 5.655f, Find("Ray").transform.position);
+    }
+
+    [Fact]
+    public void ThreeMediaRayRisesInEachMediumByItsOwnAngle()
+    {
+        Type("select 2 1", "select 3 2", "select 4 8", "press Start");
+        string output = Type("click 350 225", "frames 200");
+        AssertAt(13, 4.847f, Engine.objects.Where(o => o.name == "Line(Clone)").ElementAt(1).transform.position);
+        AssertAt(19, 6.989f, Find("Ray").transform.position);
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
