@@ -21,8 +21,7 @@ public class OptionsScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // start a clone from the gameObject intialized before through AWake method and initalize the medium array and active the clone
-        gameObject = Object.Instantiate(gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+        // initalize the medium array and active the clone that Awake made
         // Allocated in Start, so tutorial or OptionsSelected must not run before Start or the
         // array is null.
         medium_n = new float[4];

@@ -498,6 +498,14 @@ public class RefractionScript : MonoBehaviour
                     // Angles must be recalculated before drawRays because the target positions
                     // depend on the exit angles.
                     calculateAngles();
+                    // Past the critical angle (total internal reflection) no ray goes on and Asin's NaN
+                    // reaches the last exit angle, so the ray stays and the out-of-bounds warning opens.
+                    if (float.IsNaN(medium_anglesOut[mediumCount - 1]))
+                    {
+                        clickable = false;
+                        outOfBoundsPanel.SetActive(true);
+                        return;
+                    }
                     doneAngles = true;
                     // draw the rays and their reflections
                     drawRays();
@@ -596,12 +604,12 @@ public class RefractionScript : MonoBehaviour
         Vector3 topLeftScreen = Camera.main.WorldToScreenPoint(topLeft);
         Vector3 topRightScreen = Camera.main.WorldToScreenPoint(topRight);
         float width = (topRightScreen.x - topLeftScreen.x);
-        // Screen y grows upward while GUI y grows downward, so the height here comes out negative.
-        float height = (topRightScreen.y - topLeftScreen.y);
+        // Screen y grows upward while GUI y grows downward, so the top edge is flipped against Screen.height.
+        float height = (topLeftScreen.y - topRightScreen.y);
         // to plot the rect based on the edges of vector and sizes
         if (clickable == true)
         {
-            GUI.Box(new Rect(topLeftScreen.x, topLeftScreen.y, width, height), string.Empty, guiStyle);
+            GUI.Box(new Rect(topLeftScreen.x, Screen.height - topLeftScreen.y, width, height), string.Empty, guiStyle);
         }
         
         if (doneAngles == true && !stopDrawingLine)
@@ -631,14 +639,14 @@ public class RefractionScript : MonoBehaviour
             TextMesh[] temp = Prefabs[medium_anglesOut.Length - 1].GetComponentsInChildren<TextMesh>();
             temp[2].text = "Entry Angle = " + (int)((medium_anglesIn[medium_anglesOut.Length - 1] * 180f) / Mathf.PI);
             // to initialize the dot and lines that will place in the text with prefabs
-            for (int i = 0; i < targets.Length; i++)
+            // anglesCount falls by one a target, so the lines and dots are made on the first pass only.
+            for (int i = 0; i < targets.Length && this.anglesCount > 0; i++)
             {
                 GameObject lineClon = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity);
                 LineRenderer lineRen = lineClon.GetComponent<LineRenderer>();
                 lineRen.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y, -2));
                 lineRen.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
-                // anglesCount keeps falling each pass, so the dots stop once it goes below zero.
-                if (this.anglesCount >= 0)
+                if (this.anglesCount > 0)
                 {
                     GameObject dot = Instantiate(this.dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2f), Quaternion.identity);
                     anglesCount -= 1;

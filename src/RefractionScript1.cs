@@ -448,13 +448,13 @@ public class RefractionScript1 : MonoBehaviour
         Vector3 guiStartPos = Camera.main.WorldToScreenPoint(worldStartPos);
         Vector3 guiEndPos = Camera.main.WorldToScreenPoint(worldEndPos);
         float boxWidth = guiEndPos.x - guiStartPos.x;
-        // Screen y points up, so this height comes out negative when the box is drawn in GUI
+        // Screen y points up, so the top edge is flipped against Screen.height for GUI
         // coordinates.
-        float boxHeight = guiEndPos.y - guiStartPos.y;
+        float boxHeight = guiStartPos.y - guiEndPos.y;
 
         if (clickable == true)
         {
-            GUI.Box(new Rect(guiStartPos.x, guiStartPos.y, boxWidth, boxHeight), string.Empty, guiStyle);
+            GUI.Box(new Rect(guiStartPos.x, Screen.height - guiStartPos.y, boxWidth, boxHeight), string.Empty, guiStyle);
         }
         if (doneAngles)
         {
@@ -482,17 +482,15 @@ public class RefractionScript1 : MonoBehaviour
                 GUI.Label(new Rect(pX, pY, 20, 0), " " + angle1, guiTextStyle);
             }
 
-            // OnGUI can run several times a frame, so a new line is created at each boundary on
-            // every call while doneAngles is true.
-            for (int i=0;i<targets.Length ; i++)
+            // OnGUI can run several times a frame; anglesCount falls by one a boundary, so the
+            // lines and dots are made on the first call only.
+            for (int i=0;i<targets.Length && anglesCount > 0; i++)
             {
                 GameObject line = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity) as GameObject;
                 LineRenderer lineReder = line.GetComponent<LineRenderer>();
                 lineReder.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y , -2));
                 lineReder.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
-                // The counter starts at mediumCount and stops at -1, so the loop creates
-                // mediumCount + 1 dots in all, then no more.
-                if (anglesCount > -1)
+                if (anglesCount > 0)
                 {
                     Instantiate(dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2), Quaternion.identity);
                     anglesCount--;

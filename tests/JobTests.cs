@@ -48,6 +48,7 @@ public class JobTests
         Type("select 2 " + media[0], "select 3 " + media[1], "select 4 " + media[2], "press Start");
         Assert.Equal("RefractionScene", SceneManager.activeSceneName);
         Assert.Equal(blocks, Blocks());
+        Assert.DoesNotContain(Engine.objects, o => o.name.StartsWith("Placeholder") && o.activeSelf);
     }
 
     [Fact]
@@ -59,6 +60,7 @@ public class JobTests
         Assert.Equal("Entry Angle = 17", Angles("Glass(Clone)"));
         Assert.DoesNotContain("Exception", Type("frames 200"));
         AssertAt(17.5f, 5.655f, Find("Ray").transform.position);
+        Assert.Equal(2, Engine.objects.Count(o => o.name == "Line(Clone)"));
     }
 
     [Fact]
@@ -94,6 +96,10 @@ public class JobTests
         Vector3 stopped = Find("Ray").transform.position;
         Type("frames 10");
         AssertAt(stopped.x, stopped.y, Find("Ray").transform.position);
+        // Glass into air past the critical angle: total internal reflection
+        Type("press Back", "select 1 1", "select 2 0", "select 3 8", "select 4 8", "press Start", "click 525 400", "frames 200");
+        Assert.True(Find("OutOfBoundsPanel").activeSelf);
+        AssertAt(3.5f, 0, Find("Ray").transform.position);
     }
 
     [Fact]
