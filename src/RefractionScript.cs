@@ -646,11 +646,8 @@ public class RefractionScript : MonoBehaviour
                 LineRenderer lineRen = lineClon.GetComponent<LineRenderer>();
                 lineRen.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y, -2));
                 lineRen.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
-                if (this.anglesCount > 0)
-                {
-                    GameObject dot = Instantiate(this.dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2f), Quaternion.identity);
-                    anglesCount -= 1;
-                }
+                GameObject dot = Instantiate(this.dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2f), Quaternion.identity);
+                anglesCount -= 1;
             }
            
         }

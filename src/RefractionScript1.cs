@@ -490,11 +490,8 @@ public class RefractionScript1 : MonoBehaviour
                 LineRenderer lineReder = line.GetComponent<LineRenderer>();
                 lineReder.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y , -2));
                 lineReder.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
-                if (anglesCount > 0)
-                {
-                    Instantiate(dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2), Quaternion.identity);
-                    anglesCount--;
-                }
+                Instantiate(dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2), Quaternion.identity);
+                anglesCount--;
 
             }
             
