@@ -58,7 +58,7 @@ public class OptionsScript : MonoBehaviour
 
     //method to convert the integer in the medium dropdown menu into the floating refractive indices value
 
-    float setIndex(int n)
+    float refractiveIndex(int n)
     {
         // Cases follow the dropdown option order; changing the option list without this switch
         // gives wrong indices.
@@ -91,29 +91,21 @@ public class OptionsScript : MonoBehaviour
 
     public void tutorial()
     {
-        float x1 = setIndex(medium1DropDown.value); // initializa the medium 1
-        float x2 = setIndex(medium2DropDown.value); // initializa the medium 2
-        float x3 = setIndex(medium3DropDown.value); // initializa the medium 3
-        float x4 = setIndex(medium4DropDown.value); // initializa the medium 4
         //initializa the medium array
-        medium_n[0] = x1;
-        medium_n[1] = x2;
-        medium_n[2] = x3;
-        medium_n[3] = x4;
+        medium_n[0] = refractiveIndex(medium1DropDown.value);
+        medium_n[1] = refractiveIndex(medium2DropDown.value);
+        medium_n[2] = refractiveIndex(medium3DropDown.value);
+        medium_n[3] = refractiveIndex(medium4DropDown.value);
         SceneManager.LoadScene("RefractionTutorialScene"); // move to the refraction tutorial scene
     }
     // this method to load the refraction scene with the initial mediums
 
     public void OptionsSelected()
     {
-        float x1 = setIndex(medium1DropDown.value);
-        float x2 = setIndex(medium2DropDown.value);
-        float x3 = setIndex(medium3DropDown.value);
-        float x4 = setIndex(medium4DropDown.value);
-        medium_n[0] = x1;
-        medium_n[1] = x2;
-        medium_n[2] = x3;
-        medium_n[3] = x4;
+        medium_n[0] = refractiveIndex(medium1DropDown.value);
+        medium_n[1] = refractiveIndex(medium2DropDown.value);
+        medium_n[2] = refractiveIndex(medium3DropDown.value);
+        medium_n[3] = refractiveIndex(medium4DropDown.value);
         // The clone is hidden rather than destroyed so Instance and its medium_n survive into the
         // refraction scene.
         gameObject.SetActive(false);

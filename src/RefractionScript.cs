@@ -95,7 +95,7 @@ public class RefractionScript : MonoBehaviour
         {
             if (medium_n[i] != -1)
             {
-                // Media are matched by exact float equality against the same literals setIndex
+                // Media are matched by exact float equality against the same literals refractiveIndex
                 // returns, so both lists must change together.
                 if (medium_n[i] == 1)
                 {
