@@ -390,7 +390,7 @@ public class RefractionScript : MonoBehaviour
         {
             // Snell's law: sin(out) = n1·sin(in)/n2. From air at 45 degrees into glass gives
             // 0.707/1.52 ≈ 0.465, about 27.7 degrees. A ratio above 1 makes Asin return NaN.
-            medium_anglesOut[i] = (float)(System.Math.Asin(((float)(medium_n[i])*System.Math.Sin(medium_anglesIn[i])) / (float)(medium_n[i + 1])));
+            medium_anglesOut[i] = (float)(System.Math.Asin((medium_n[i]*System.Math.Sin(medium_anglesIn[i])) / medium_n[i + 1]));
             // Boundaries are parallel, so the exit angle of one medium is the entry angle of the
             // next.
             medium_anglesIn[i + 1] = medium_anglesOut[i];
@@ -599,13 +599,13 @@ public class RefractionScript : MonoBehaviour
         // for the top left corner of the click area
 		Vector3 topLeft = new Vector3(leftX - 0.2f, yScale + 0.2f, 0);
         // for the bottom right corner of the click area
-        Vector3 topRight = new Vector3(rightX + 0.2f, -0.2f, 0);
+        Vector3 bottomRight = new Vector3(rightX + 0.2f, -0.2f, 0);
         // to covert the world point to screen poin to be able to plot it in the canvas
         Vector3 topLeftScreen = Camera.main.WorldToScreenPoint(topLeft);
-        Vector3 topRightScreen = Camera.main.WorldToScreenPoint(topRight);
-        float width = (topRightScreen.x - topLeftScreen.x);
+        Vector3 bottomRightScreen = Camera.main.WorldToScreenPoint(bottomRight);
+        float width = (bottomRightScreen.x - topLeftScreen.x);
         // Screen y grows upward while GUI y grows downward, so the top edge is flipped against Screen.height.
-        float height = (topLeftScreen.y - topRightScreen.y);
+        float height = (topLeftScreen.y - bottomRightScreen.y);
         // to plot the rect based on the edges of vector and sizes
         if (clickable == true)
         {
@@ -617,8 +617,8 @@ public class RefractionScript : MonoBehaviour
             // Angles are stored in radians and converted to whole degrees for display, cut off
             // rather than rounded.
             int angle = (int)((medium_anglesOut[0] * 180f) / Mathf.PI);
-            Vector3 topLeftd = Camera.main.WorldToScreenPoint(initalPosition);
-            GUI.Label(new Rect(topLeftd.x, Screen.height - topLeftd.y, 20f, 0f), " "+angle, guiTextStyle);
+            Vector3 anglePosition = Camera.main.WorldToScreenPoint(initalPosition);
+            GUI.Label(new Rect(anglePosition.x, Screen.height - anglePosition.y, 20f, 0f), " "+angle, guiTextStyle);
             for (int i = 0; i < medium_anglesOut.Length - 1; i++)
             {
                 int angleOut = (int)((medium_anglesOut[i] * 180f) / Mathf.PI);
@@ -642,11 +642,11 @@ public class RefractionScript : MonoBehaviour
             // anglesCount falls by one a target, so the lines and dots are made on the first pass only.
             for (int i = 0; i < targets.Length && this.anglesCount > 0; i++)
             {
-                GameObject lineClon = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity);
-                LineRenderer lineRen = lineClon.GetComponent<LineRenderer>();
-                lineRen.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y, -2));
-                lineRen.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
-                GameObject dot = Instantiate(this.dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2f), Quaternion.identity);
+                GameObject line = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity);
+                LineRenderer lineRenderer = line.GetComponent<LineRenderer>();
+                lineRenderer.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y, -2));
+                lineRenderer.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
+                Instantiate(this.dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2f), Quaternion.identity);
                 anglesCount -= 1;
             }
            
