@@ -290,16 +290,16 @@ public class RefractionScript1 : MonoBehaviour
                 // three and 0 for four.
                 ray.transform.position = new Vector3(3.5f, ray.transform.position.y, ray.transform.position.z);
                 initalPosition = ray.transform.position;
-                // Evaluates to 10.5, the x of the boundary between the two 7-unit blocks.
-                borderPosition = (2 * 5) + 0.5f;
-                medium_width =yScale;
+                // 10.5 is the x of the boundary between the two 7-unit blocks.
+                borderPosition = 10.5f;
+                medium_width = 7;
                 twoMediumScene();
                 break;
             case 3:
                 ray.transform.position = new Vector3(1, ray.transform.position.y, ray.transform.position.z);
                 initalPosition = ray.transform.position;
-                // Evaluates to 7, the first boundary for 6-unit blocks starting at x = 1.
-                borderPosition = (3 * 2) + 1;
+                // 7 is the first boundary for 6-unit blocks starting at x = 1.
+                borderPosition = 7;
                 medium_width = 6;
                 threeMediumScene();
                 break;
@@ -420,31 +420,30 @@ public class RefractionScript1 : MonoBehaviour
 
     void OnGUI()
     {
-        // pointA and pointB set a thin column around the first boundary, such as 10.2 to 10.8
+        // leftX and rightX set a thin column around the first boundary, such as 10.2 to 10.8
         // around x = 10.5 for two media.
-        float pointA=0;
-        float pointB=0;
-        int mediumCount1 = mediumCount;
+        float leftX=0;
+        float rightX=0;
 
-        switch(mediumCount1)
+        switch(mediumCount)
         {
             case 2:
-                pointA = 10.2f;
-                pointB = 10.8f;
+                leftX = 10.2f;
+                rightX = 10.8f;
                 break;
             case 3:
-                pointA = 6.8f;
-                pointB = 7.2f;
+                leftX = 6.8f;
+                rightX = 7.2f;
                 break;
             case 4:
-                pointA = 4.8f;
-                pointB = 5.2f;
+                leftX = 4.8f;
+                rightX = 5.2f;
                 break;
         }
 
         // The column spans the full block height with 0.2 units to spare above and below.
-        Vector3 worldStartPos = new Vector3(pointA, yScale + 0.2f, 0);
-        Vector3 worldEndPos = new Vector3(pointB, -0.2f, 0);
+        Vector3 worldStartPos = new Vector3(leftX, yScale + 0.2f, 0);
+        Vector3 worldEndPos = new Vector3(rightX, -0.2f, 0);
         Vector3 guiStartPos = Camera.main.WorldToScreenPoint(worldStartPos);
         Vector3 guiEndPos = Camera.main.WorldToScreenPoint(worldEndPos);
         float boxWidth = guiEndPos.x - guiStartPos.x;
@@ -460,7 +459,7 @@ public class RefractionScript1 : MonoBehaviour
         {
             // Converts radians to degrees and truncates, so 45.9 degrees shows as 45.
             int angle = (int)(medium_anglesOut[0] * 180 / Mathf.PI);
-            Vector3 anglePosition = Camera.main.WorldToScreenPoint(initalPosition); ;
+            Vector3 anglePosition = Camera.main.WorldToScreenPoint(initalPosition);
             // GUI space counts y from the top, so the screen y is flipped against Screen.height.
             GUI.Label(new Rect(anglePosition.x, Screen.height - anglePosition.y, 20, 0), 
                 " " + angle, guiTextStyle);
@@ -468,28 +467,22 @@ public class RefractionScript1 : MonoBehaviour
             
             for (int i = 1; i < medium_anglesOut.Length ; i++)
             {
-                int angle1 = (int)(medium_anglesOut[i] * 180 / Mathf.PI);
+                int angleOut = (int)(medium_anglesOut[i] * 180 / Mathf.PI);
                 // Angle i is labelled at boundary i - 1, the point the ray enters medium i
                 // through.
                 Vector3 objectPosition = Camera.main.WorldToScreenPoint(targets[i-1]);
-                float pX = objectPosition.x;
-                float pX2 = pX + 100;
 
-                float pY = Screen.height - objectPosition.y;
-                float pY2 = pY - 100;
-
-
-                GUI.Label(new Rect(pX, pY, 20, 0), " " + angle1, guiTextStyle);
+                GUI.Label(new Rect(objectPosition.x, Screen.height - objectPosition.y, 20, 0), " " + angleOut, guiTextStyle);
             }
 
             // OnGUI can run several times a frame; anglesCount falls by one a boundary, so the
             // lines and dots are made on the first call only.
             for (int i=0;i<targets.Length && anglesCount > 0; i++)
             {
-                GameObject line = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity) as GameObject;
-                LineRenderer lineReder = line.GetComponent<LineRenderer>();
-                lineReder.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y , -2));
-                lineReder.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
+                GameObject line = Instantiate(linePrefab, new Vector3(targets[i].x, targets[i].y, 2), Quaternion.identity);
+                LineRenderer lineRenderer = line.GetComponent<LineRenderer>();
+                lineRenderer.SetPosition(0, new Vector3(targets[i].x - 1, targets[i].y , -2));
+                lineRenderer.SetPosition(1, new Vector3(targets[i].x + 1, targets[i].y, -2));
                 Instantiate(dotPrefab, new Vector3(targets[i].x + 0.3f, targets[i].y + 0.05f, -2), Quaternion.identity);
                 anglesCount--;
 
