@@ -15,10 +15,9 @@ public class TestDrag : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 temp = transform.position;
         // Logs only while x lies between 4.9 and 5.5, near the x = 5 boundary used by the
         // four-media layout.
-        if(temp.x >=4.9)
+        if(transform.position.x >=4.9)
         {
             if(transform.position.x <=5.5)
             {
